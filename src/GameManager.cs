@@ -353,7 +353,7 @@ public class GameManager : MonoBehaviour
         Car.GetComponent<AudioSource>().Stop();
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + 5000);
         // A level is unlocked only when the one just beaten is the highest unlocked, up to 15.
-        if(LevelSelect.LevelNumber == PlayerPrefs.GetInt("UnLockedLevels",1) && PlayerPrefs.GetInt("UnLockedLevels",1) < 15)
+        if(current_Level == PlayerPrefs.GetInt("UnLockedLevels",1) && PlayerPrefs.GetInt("UnLockedLevels",1) < 15)
         {
             PlayerPrefs.SetInt("UnLockedLevels", PlayerPrefs.GetInt("UnLockedLevels", 1) + 1);
         }
