@@ -268,7 +268,8 @@ namespace UnityEngine
                 Awake(root);
         }
 
-        public static void Frame()
+        /// <summary>One frame of 0.02 s; input, a tap or a contact, lands after the physics steps and before Update.</summary>
+        public static void Frame(Action input = null)
         {
             frameCount++;
             keysDown.Clear();
@@ -289,6 +290,7 @@ namespace UnityEngine
                 Run("FixedUpdate");
             }
             Time.deltaTime = Time.smoothDeltaTime = 0.02f * Time.timeScale;
+            input?.Invoke();
             Run("Update");
             foreach (Routine routine in routines.ToArray())
             {
