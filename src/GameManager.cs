@@ -244,10 +244,9 @@ public class GameManager : MonoBehaviour
         {
             levelTime += Time.deltaTime;
 
-            // Seconds are rounded, not floored, so 59.6 seconds shows as 60 and is then shown as
-            // "00" below.
+            // Seconds are whole seconds gone, so 59.6 seconds shows as 59 until the minute moves on.
             float minutes = Mathf.Floor(levelTime / 60);
-            float seconds = Mathf.RoundToInt(levelTime % 60);
+            float seconds = Mathf.Floor(levelTime % 60);
             float fraction = (levelTime * 10) % 10;
 
             if (minutes < 10)
@@ -312,8 +311,8 @@ public class GameManager : MonoBehaviour
 
         
         print("SECONDS" + float.Parse(sec));
-        // The lap uses the displayed, rounded minutes and seconds. For example 1:29.6 shows as
-        // 01:30, which totals 90 and passes a 1.30 limit.
+        // The lap uses the displayed minutes and whole seconds. For example 1:30.6 shows as 01:30,
+        // which totals 90 and passes a 1.30 limit.
         if (float.Parse(min) * 60 + float.Parse(sec) <= reqMin * 60 + reqSec)
         {
             print("CHECKINSIDE");
@@ -352,10 +351,12 @@ public class GameManager : MonoBehaviour
     {
         Car.GetComponent<AudioSource>().Stop();
         PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) + 5000);
-        // A level is unlocked only when the one just beaten is the highest unlocked, up to 15.
-        if(current_Level == PlayerPrefs.GetInt("UnLockedLevels",1) && PlayerPrefs.GetInt("UnLockedLevels",1) < 15)
+        // "Scene<n>Level" counts the cleared levels of scene n, as LevelSelection reads it; it goes up
+        // only when the level just beaten is the first one not yet cleared.
+        string sceneLevel = "Scene" + (PlayerPrefs.GetInt("CurrentScene") + 1) + "Level";
+        if(current_Level == PlayerPrefs.GetInt(sceneLevel, 0) + 1)
         {
-            PlayerPrefs.SetInt("UnLockedLevels", PlayerPrefs.GetInt("UnLockedLevels", 1) + 1);
+            PlayerPrefs.SetInt(sceneLevel, PlayerPrefs.GetInt(sceneLevel, 0) + 1);
         }
         
 

@@ -94,7 +94,7 @@ public class UIManager : MonoBehaviour
 
     public void HandBrake()
     {
-        Car.GetComponent<VehicleControl>();
+        Car.GetComponent<VehicleControl>().HandBrake();
     }
 
     public void NOS()
