@@ -47,7 +47,9 @@ public static class Host
                     PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
                     break;
                 case "show":
-                    Console.WriteLine(Show(Engine.objects.Where(o => o.name == string.Join(" ", words.Skip(1))).OrderBy(o => !o.activeInHierarchy).First()));
+                    string name = string.Join(" ", words.Skip(1));
+                    Console.WriteLine(Show(Engine.objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault()
+                        ?? throw new ArgumentException("no object " + name)));
                     break;
                 case "prefs":
                     Console.WriteLine(string.Join(" ", PlayerPrefs.Saved.Select(p => p.Key + "=" + p.Value)));
