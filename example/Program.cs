@@ -47,9 +47,7 @@ public static class Host
                     PlayerPrefs.SetInt(words[1], int.Parse(words[2]));
                     break;
                 case "show":
-                    string name = string.Join(" ", words.Skip(1));
-                    Console.WriteLine(Show(Engine.objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault()
-                        ?? throw new ArgumentException("no object " + name)));
+                    Console.WriteLine(Show(Named(string.Join(" ", words.Skip(1)))));
                     break;
                 case "prefs":
                     Console.WriteLine(string.Join(" ", PlayerPrefs.Saved.Select(p => p.Key + "=" + p.Value)));
@@ -72,6 +70,10 @@ public static class Host
         return Engine.objects.Where(o => o.name == parts[0] && o.activeInHierarchy).ElementAtOrDefault(parts.Length > 1 ? int.Parse(parts[1]) - 1 : 0)
             ?? throw new ArgumentException("no active object " + spec);
     }
+
+    /// <summary>The object of that name, an active one before an inactive one.</summary>
+    public static GameObject Named(string name) =>
+        Engine.objects.Where(o => o.name == name).OrderBy(o => !o.activeInHierarchy).FirstOrDefault() ?? throw new ArgumentException("no object " + name);
 
     static string Show(GameObject o)
     {
