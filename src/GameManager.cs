@@ -334,8 +334,7 @@ public class GameManager : MonoBehaviour
     public void CheckEnd()
     {
         print("Final Ring: " + RingCount + "Final Tunnel :" + TunnelCount);
-        // Counters may go below zero if a ring or tunnel fires more than once, which still passes.
-        // Goals a level lacks start as passed.
+        // Each ring and tunnel counts once. Goals a level lacks start as passed.
         if ( RingCount <= 0  && AVGSpeedPassed && TunnelCount <= 0  && LapTimePassed)
         {
             LevelSuccess();

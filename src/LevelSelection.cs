@@ -82,7 +82,7 @@ public class LevelSelection : MonoBehaviour {
 			GameObject.Find ("BGsound").GetComponent<AudioSource>().enabled = true;
 			GameObject.Find ("BGsound").transform.position = Camera.main.transform.position;
 
-			if (!GameObject.Find ("BGsound").GetComponent<AudioSource> ().isPlaying) 
+			if (!GameObject.Find ("BGsound").GetComponent<AudioSource> ().isPlaying && PlayerPrefs.GetInt("Sound", 1) == 1) 
 			{
 				GameObject.Find ("BGsound").GetComponent<AudioSource> ().Play ();
 			}
@@ -355,7 +355,7 @@ public class LevelSelection : MonoBehaviour {
         {
             print("PLAYING THE SCENE");
             //Set The Changing Background
-            LoadingBG.GetComponent<RawImage>().texture = BGS[PlayerPrefs.GetInt("CurrentScene")];
+            LoadingBG.GetComponent<RawImage>().texture = BGS[selectedScene];
             LoadingBG.SetActive(true);
 
 

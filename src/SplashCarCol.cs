@@ -32,7 +32,8 @@ public class SplashCarCol : MonoBehaviour {
 		print (Colobj.name);
 		if(Colobj.gameObject.name == "ColliderTop")
 		{
-			BGSound.Play();
+			if (PlayerPrefs.GetInt("Sound", 1) == 1)
+				BGSound.Play();
 			StartCoroutine ("CreateBlackScreen");
 		}
 	}
@@ -40,7 +41,7 @@ public class SplashCarCol : MonoBehaviour {
 	IEnumerator CreateBlackScreen()
 	{
 		// Short delay before hiding the car and showing the black image, while the background
-		// sound already plays.
+		// sound, if the sound is on, already plays.
 		yield return new WaitForSeconds (0.3f);
 		Car.SetActive (false);
 		blackImage.SetActive (true);

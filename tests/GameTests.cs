@@ -60,6 +60,9 @@ public class GameTests
         Do("wait 0.1");
         Assert.Equal("SoundOff", Get<Image>("SoundBtn").sprite.name);
         Assert.False(Named("MenuMusic").activeSelf);
+        // Neither the splash nor the level selection that carries the music on starts it.
+        Do("touch SplashCar ColliderTop", "tap MainMenu PlayBtnPressed", "wait 0.02");
+        Assert.False(Get<AudioSource>("BGsound").isPlaying);
 
         Start(0);
         LoadingTimer.iterator = 1;
