@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
     //To Calculate AVG speed
     float timeInHours;
     float totalDistance;
-    float leveltime;
+    float levelTimeInHours;
     float roundedTimer;
     float displaySeconds;
     float displayMinutes;
@@ -211,7 +211,7 @@ public class GameManager : MonoBehaviour
                 reqspeed = float.Parse(strings[1]);
                 // In stunt levels the car's speed is fixed at the required value.
                 if (LevelType == 0)
-                    Car.GetComponent<VehicleControl>().speed = float.Parse(strings[1]);
+                    Car.GetComponent<VehicleControl>().speed = reqspeed;
                 print("REQSPEED " + reqspeed);
             }
             if (GO.name == "tunnel")
@@ -247,7 +247,6 @@ public class GameManager : MonoBehaviour
             // Seconds are whole seconds gone, so 59.6 seconds shows as 59 until the minute moves on.
             float minutes = Mathf.Floor(levelTime / 60);
             float seconds = Mathf.Floor(levelTime % 60);
-            float fraction = (levelTime * 10) % 10;
 
             if (minutes < 10)
                 min = "0" + minutes.ToString();
@@ -255,7 +254,7 @@ public class GameManager : MonoBehaviour
                 min = minutes.ToString();
 
             if (seconds < 10)
-                sec = "0" + Mathf.RoundToInt(seconds).ToString();
+                sec = "0" + seconds.ToString();
             else
                 sec = seconds.ToString();
             if (seconds == 60)
@@ -280,8 +279,8 @@ public class GameManager : MonoBehaviour
 			{
 				totalDistance += Car.GetComponent<VehicleControl>().speed * timeInHours;
 			}
-            leveltime += timeInHours;
-            averageSpeed.GetComponent<Text>().text = (Mathf.Round ((totalDistance / leveltime))).ToString();
+            levelTimeInHours += timeInHours;
+            averageSpeed.GetComponent<Text>().text = (Mathf.Round ((totalDistance / levelTimeInHours))).ToString();
 
         }
 
@@ -294,9 +293,9 @@ public class GameManager : MonoBehaviour
     public  void CheckAVGSpeed()
     {
         TimerStart = false;
-        // If called before any frame has elapsed, leveltime is zero and the result is NaN or
+        // If called before any frame has elapsed, levelTimeInHours is zero and the result is NaN or
         // infinity.
-        AverageSpeed = totalDistance / leveltime;
+        AverageSpeed = totalDistance / levelTimeInHours;
 
         print(reqspeed + " :::::: "+ AverageSpeed);
         if(AverageSpeed  >= reqspeed)

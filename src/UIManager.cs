@@ -52,7 +52,7 @@ public class UIManager : MonoBehaviour
         // CarNumber is 1-based, so car 1 maps to Cars[0]; a CarNumber of 0 would index out of
         // range.
         gm = GameObject.Find("GameManager").GetComponent<GameManager>();
-        Car = gm.Cars[gm.CarNumber - 1].gameObject;
+        Car = gm.Cars[gm.CarNumber - 1];
     }
 
     // Update is called once per frame
