@@ -257,8 +257,6 @@ public class GameManager : MonoBehaviour
                 sec = "0" + seconds.ToString();
             else
                 sec = seconds.ToString();
-            if (seconds == 60)
-                sec = "00";
             //You can then output this into a string
             timer.GetComponent<Text>().text =min + ":" + sec;
         }
